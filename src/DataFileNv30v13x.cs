@@ -1,0 +1,62 @@
+using System;
+using Lorvolin.Bus.AdminConsole.AcDocument;
+
+namespace Lorvolin.Bus.AdminConsole.AcFileIO
+{
+	/// <summary>
+	/// NX200V1.30x用データファイルロードクラス
+	/// </summary>
+	public class DataFileNv30v13x : DataFileNv30v12x
+	{
+		/// <summary>処理サイズチェック</summary>
+		/// <param name="len">処理サイズ</param>
+		/// <returns>処理結果</returns>
+		protected override int CheckSizeBin(int len)
+		{
+			// Adds 133912 to the accepted sizes.
+			return ((133912 == len) ||
+			        (3000 == base.CheckSizeBin(len))) ? 3000 : 3026;
+		}
+
+		/// <summary>処理バージョンチェック</summary>
+		/// <param name="fileVersion">ファイルバージョン</param>
+		/// <returns>処理結果</returns>
+		protected override int CheckVerBin(UInt16 fileVersion)
+		{
+			// Adds 65531 to the versions accepted up the chain.
+			return ((65531 == fileVersion) ||
+			        (3000 == base.CheckVerBin(fileVersion))) ? 3000 : 3028;
+		}
+
+		/// <summary>部品 Setupファイルのチェック</summary>
+		/// <param name="pFileBuf">Param pFileBuf</param>
+		/// <param name="dwFileLen">Parama dwFileLen</param>
+		/// <returns>処理結果</returns>
+		protected override unsafe int ValidSetupFileBin(byte* pFileBuf, int dwFileLen)
+		{
+			// Version read from offset 4 through Endian; the buffer needs at least 6 bytes.
+			int verRet = CheckVerBin(Endian(*(UInt16*)(pFileBuf+4)));
+			int sizeRet;
+
+			// A version failure returns 3028 before the size is checked.
+			if (3000 != verRet) {
+				AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}",
+				                           284, Endian(*(UInt16*)(pFileBuf+4))));
+				return verRet;
+			}
+			sizeRet = CheckSizeBin(dwFileLen);
+			if (3000 != sizeRet) {
+				AppLog.Write("Size Error!:" + 292);
+				return sizeRet;
+			}
+			return 3000;
+		}
+
+		/// <summary>ソフトウエアバージョンを返す。</summary>
+		/// <returns>ソフトウエアバージョン</returns>
+		protected override UInt32 GetSoftwareVersion()
+		{
+			return 65531;
+		}
+	}
+}
