@@ -57,6 +57,22 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			return base.WriteBinary(binFileName, buf, bufLen);
 		}
 
+		/// <summary>
+		/// バイナリーファイルロード
+		/// </summary>
+		/// <param name="buf">読み込み内容</param>
+		/// <param name="bufLen">読み込みサイズ</param>
+		/// <returns>処理結果</returns>
+		protected override unsafe int ReadBinary(byte* buf, int bufLen)
+		{
+			// １バイトずつビットを反転させて戻す
+			for (int i = 0; i < bufLen; i++)
+			{
+				*(buf + i) = (byte)(~(*(buf + i)));
+			}
+			return base.ReadBinary(buf, bufLen);
+		}
+
 		/// <summary>部品 Setupファイルのチェック</summary>
 		/// <param name="pFileBuf">ファイル内容取り込みバッファ</param>
 		/// <param name="dwFileLen">ファイルバッファサイズ</param>

@@ -6,7 +6,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 	/// <summary>
 	/// NX100V1.5x用データファイルロードクラス
 	/// </summary>
-	public class DataFileNv2V15x : DataFileNv2V13x
+	public class DataFileNv2V15x : DataFileNv25v13x
 	{
 		/// <summary>
 		/// Bit flags held in a long because values reach bit 33, past the range of a 32-bit enum.

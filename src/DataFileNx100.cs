@@ -47,6 +47,21 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			return base.WriteBinary(binFileName, buf, bufLen);
 		}
 
+		/// <summary>
+		/// バイナリーファイルロード
+		/// </summary>
+		/// <param name="buf">読み込み内容</param>
+		/// <param name="bufLen">読み込みサイズ</param>
+		/// <returns>処理結果</returns>
+		protected override unsafe int ReadBinary(byte* buf, int bufLen)
+		{
+			// １バイトずつビットを反転させて戻す
+			for (int i = 0; i < bufLen; i++) {
+				*(buf + i) = (byte)ReverseBits(*(buf + i));
+			}
+			return base.ReadBinary(buf, bufLen);
+		}
+
 		/// <summary>CSVファイルからＢＩＮデータにコンバート</summary>
 		/// <param name="pDat">ロードしたConfigデータ</param>
 		/// <param name="nFileSize">ロードデータ長</param>
