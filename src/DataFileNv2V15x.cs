@@ -81,7 +81,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// その他 : エラーコード</returns>
 		protected override int LoadBin(string fileName, RecProperties propRec)
 		{
-			return 3000;
+			return base.LoadBin(fileName, propRec);
 		}
 		
 		/// <summary>BIN形式の設定ファイルを書き出します</summary>
@@ -91,7 +91,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// その他 : エラーコード</returns>
 		protected override int SaveBin(RecProperties PropRec, string strFileName)
 		{
-			return 3000;
+			return base.SaveBin(PropRec, strFileName);
 		}
 
 		/// <summary>部品 Setupファイルのチェック</summary>
