@@ -74,14 +74,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO.Tests
 		[Fact]
 		public void SavesInvertedAndLoadsTheOriginalBack()
 		{
-			byte[] data = { 0x00, 0x01, 0x7F, 0x80, 0xFF, 0x5A };
-			RecProperties propRec = new RecProperties { SetupData = (byte[])data.Clone() };
+			RecProperties propRec = new RecProperties { SetupData = (byte[])s_data.Clone() };
 			RecProperties loaded = new RecProperties();
 
 			Assert.Equal(3000, m_file.Save(propRec, PathOf("nx4.bin")));
-			Assert.Equal(data.Select(b => (byte)~b), File.ReadAllBytes(PathOf("nx4.bin")));
+			Assert.Equal(s_data.Select(b => (byte)~b), File.ReadAllBytes(PathOf("nx4.bin")));
 			Assert.Equal(3000, m_file.Load(PathOf("nx4.bin"), loaded));
-			Assert.Equal(data, loaded.SetupData);
+			Assert.Equal(s_data, loaded.SetupData);
 		}
 	}
 }

@@ -11,8 +11,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO.Tests
 	/// </summary>
 	public class SaveTests : TempFolder
 	{
-		private static readonly byte[] s_data = { 0x00, 0x01, 0x7F, 0x80, 0xFF, 0x5A };
-
 		[Fact]
 		public void Nx100WritesEveryByteInvertedAndNx200AsHeld()
 		{

@@ -11,6 +11,9 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO.Tests
 		/// <summary>一時フォルダ</summary>
 		protected readonly string m_folder = Directory.CreateTempSubdirectory("AcFileIO").FullName;
 
+		/// <summary>セーブ用の設定データ</summary>
+		protected static readonly byte[] s_data = { 0x00, 0x01, 0x7F, 0x80, 0xFF, 0x5A };
+
 		/// <summary>一時フォルダ内のファイル名</summary>
 		protected string PathOf(string name)
 		{
