@@ -166,10 +166,10 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				do {
 					// Works in blocks of at most 32768 bytes; 70000 bytes is summed as 32768,
 					// 32768 and 4464.
-					dwTempSumLen = ((32768) < uiDataSize) ? (32768) : (uiDataSize);
+					dwTempSumLen = (32768 < uiDataSize) ? 32768 : uiDataSize;
 					// Each block sum is already complemented by SETUP_getCksumBad, and those
 					// complements are added together here.
-					dwSumVal += SETUP_getCksumBad((void*)(dwDataOfs + dataPtr), dwTempSumLen);
+					dwSumVal += SETUP_getCksumBad(dwDataOfs + dataPtr, dwTempSumLen);
 
 					uiDataSize -= dwTempSumLen;
 					dwDataOfs += dwTempSumLen;
@@ -200,13 +200,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			// word reads are even.
 			if (((uint)data & 1) > 0) {
 				sum = (uint)(*(byte *)data) << 8;
-				ptr = (byte *)((byte *)data + 1);
+				ptr = (byte *)data + 1;
 				// nbytes is unsigned, so an odd pointer with nbytes of 0 wraps to 0xFFFFFFFF.
 				nbytes--;
 			}
 
-			sum1 = (0);
-			sum2 = (0);
+			sum1 = 0;
+			sum2 = 0;
 
 			i = 0;
 			// count is the number of whole 16-bit words; 7 bytes gives 3.
@@ -216,13 +216,12 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 				// Stops while i < count - 1, so a trailing odd word is left to the check after the
 				// loop.
-				uint jj = count - 1;
 				do {
 					// Words are read in host byte order, not through Endian.
 					sum1 += *((ushort *)(ptr + (i * 2)));
 					sum2 += *((ushort *)(ptr + ((i + 1) * 2)));
 					i = i + 2;
-				} while (i < jj);
+				} while (i < count - 1);
 			}
 
 			// Adds the last word when count is odd, or when count is 1 and the loop did not run.
@@ -234,7 +233,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 			// A trailing odd byte is added unshifted, as the low half of a word.
 			if ((nbytes & 1) > 0) {
-				sum += *((byte *)(ptr + nbytes - 1));
+				sum += *(ptr + nbytes - 1);
 			}
 
 			// Folds the carries into 16 bits, then complements; a zero sum gives 0xFFFF.
