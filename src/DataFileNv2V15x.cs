@@ -95,8 +95,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		}
 
 		/// <summary>部品 Setupファイルのチェック</summary>
-		/// <param name="pFileBuf">Param pFileBuf</param>
-		/// <param name="dwFileLen">Parama dwFileLen</param>
+		/// <param name="pFileBuf">ファイル内容取り込みバッファ</param>
+		/// <param name="dwFileLen">ファイルバッファサイズ</param>
 		/// <returns>処理結果</returns>
 		protected override unsafe int ValidSetupFileBin(byte* pFileBuf, int dwFileLen)
 		{
@@ -112,8 +112,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		}
 
 		/// <summary>処理バージョンチェック</summary>
-		/// <param name="fileVersion">Param fileVersion</param>
-		/// <returns>Return value</returns>
+		/// <param name="fileVersion">ファイルバージョン</param>
+		/// <returns>処理結果</returns>
 		protected override int CheckVerBin(UInt16 fileVersion)
 		{
 			// Accepts 65531 or whatever the base class accepts.
@@ -122,8 +122,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		}
 
 		/// <summary>ファイルサイズチェック</summary>
-		/// <param name="len">Param len</param>
-		/// <returns>Return value</returns>
+		/// <param name="len">処理サイズ</param>
+		/// <returns>処理結果</returns>
 		protected override int CheckSizeBin(int len)
 		{
 			// Accepts 35168 bytes or any size the base class accepts.

@@ -30,8 +30,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		}
 		
 		/// <summary>部品 Setupファイルのチェック</summary>
-		/// <param name="pFileBuf">Param pFileBuf</param>
-		/// <param name="dwFileLen">Parama dwFileLen</param>
+		/// <param name="pFileBuf">ファイル内容取り込みバッファ</param>
+		/// <param name="dwFileLen">ファイルバッファサイズ</param>
 		/// <returns>処理結果</returns>
 		protected override unsafe int ValidSetupFileBin(byte* pFileBuf, int dwFileLen)
 		{

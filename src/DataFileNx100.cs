@@ -116,7 +116,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// <returns>ソフトウエアバージョン</returns>
 		protected abstract UInt16 GetSoftwareVersion();
 
-		/// <summary>ファイルサイズを取得するを取得する。</summary>
+		/// <summary>ファイルサイズを取得する。</summary>
 		/// <returns>ファイルサイズ</returns>
 		protected abstract int GeFileSizeNx4();
 
@@ -139,7 +139,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			return ~nValue;
 		}
 		
-		/// <summary>Overloaded inner-function ReverseBits 符号なし整数</summary>
+		/// <summary>ＢＩＮファイルのビットを反転する処理（符号なし整数）</summary>
 		/// <param name="dwValue">書き込み先</param>
 		/// <returns>内容を反転された値</returns>
 		protected uint ReverseBits(uint dwValue)
